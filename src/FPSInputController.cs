@@ -458,6 +458,9 @@ public class FPSInputController : MonoBehaviour
 			GameOverDialog = true;
 			
 			#region Saving Score/Coins to Instance
+			// Started before the best is saved, so CreateScore compares the score with earlier rounds' best.
+			StartCoroutine(CreateScore());
+			
 			int LastCoins = PlayerPrefs.GetInt(AppLevelData.COINS_KEY , 0);
 			
 			// Best score counts each head shot as 20 points on top of 100 per kill. For example, 6
@@ -474,8 +477,6 @@ public class FPSInputController : MonoBehaviour
 			PlayerPrefs.SetInt(AppLevelData.COINS_KEY , LastCoins + ( HeadShots * 5 ) + (Accuracy * 10 ));
 			
 			PlayerPrefs.Save();
-			
-			StartCoroutine(CreateScore());
 			
 			#endregion
 			
@@ -628,8 +629,8 @@ public class FPSInputController : MonoBehaviour
 			int LastBestScore=PlayerPrefs.GetInt(AppLevelData.BEST_SCORE_KEY , 0);
 			
 			
-			// Compared with the saved best, which the game-over dialog may already have raised to
-			// include the head-shot bonus, so this can skip submission.
+			// Compared with the best saved by earlier rounds, which includes their head-shot bonus;
+			// the game-over dialog saves this round's best only after this check.
 			if(LastBestScore < AppLData.score)
 			{
 				LeaderBoards.CreateScore(Name , AppLData.score);
