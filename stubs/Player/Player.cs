@@ -133,15 +133,17 @@ public static class Player
     static void Show()
     {
         GUI.Drawn.ForEach(Console.WriteLine);
-        if (Camera.main != null)
-        {
-            Transform view = Camera.main.transform;
-            Console.WriteLine($"view yaw {view.eulerAngles.y:0.0} pitch (up +) {0 - view.eulerAngles.x:0.0} height {view.position.y:0.00} fov {Camera.main.fieldOfView:0}");
-        }
         Console.WriteLine("AudioListener.pause " + AudioListener.pause);
+        Camera camera = Camera.main;
+        if (camera == null)
+        {
+            return;
+        }
+        Transform view = camera.transform;
+        Console.WriteLine($"view yaw {view.eulerAngles.y:0.0} pitch (up +) {0 - view.eulerAngles.x:0.0} height {view.position.y:0.00} fov {camera.fieldOfView:0}");
         foreach (GameObject enemy in Engine.Objects.Where(o => o.tag == "Enemy" && o.transform.parent == null))
         {
-            Vector3 to = enemy.transform.position - Camera.main.transform.position;
+            Vector3 to = enemy.transform.position - view.position;
             Console.WriteLine($"enemy at bearing {Mathf.Atan2(to.x, to.z) * Mathf.Rad2Deg:0}");
         }
     }

@@ -133,10 +133,11 @@ namespace UnityEngine
                 Vector3 toCentre = s.transform.position - origin;
                 float along = Vector3.Dot(toCentre, direction);
                 float inside = s.radius * s.radius - (Vector3.Dot(toCentre, toCentre) - along * along);
-                float distance = along - Mathf.Sqrt(inside);
+                float halfChord = Mathf.Sqrt(inside);
+                float distance = along - halfChord;
                 if (distance < 0)
                 {
-                    distance = along + Mathf.Sqrt(inside);
+                    distance = along + halfChord;
                 }
                 if (inside >= 0 && distance >= 0 && distance < hitInfo.distance)
                 {
