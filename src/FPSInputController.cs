@@ -176,7 +176,7 @@ public class FPSInputController : MonoBehaviour
 	}
     void Update()
     {
-        if (GameOver)
+        if (GameOver || GamePauseDialog)
         {
 
         }
@@ -200,9 +200,9 @@ public class FPSInputController : MonoBehaviour
                 blnShoot = false;
             }
 			//Zoom
-			if (touchZoom.OnTouchPress())
+			if (touchZoom.OnTouchPress() && !blnZoom)
 			{
-				// Each press toggles the zoom slider and also calls Zoom on the gun.
+				// Each press toggles the zoom slider and also calls Zoom on the gun; holding it toggles once.
 				if(ShowZoomSlider)
 				{
 					ShowZoomSlider = false;
@@ -212,6 +212,7 @@ public class FPSInputController : MonoBehaviour
 					}
 				gunHanddle.Zoom();
 			}
+			blnZoom = touchZoom.OnTouchPress();
 			//Extra Controls
 			//HoldBreath
 			FPSmotor.Holdbreath(1);
@@ -325,18 +326,18 @@ public class FPSInputController : MonoBehaviour
 		if(ShowZoomSlider)
 		{
 		GUI.skin = SliderSkin;
-		// Top value 1, bottom 0. The cast to int means the gun only gets 1 when the thumb is fully
-		// up.
+		// Top value 1, bottom 0. Rounded, so the gun gets 1 in the upper half.
 		vSliderValue = GUI.VerticalSlider( new Rect (w*0.9f , h*0.3f , w*0.1f , h*0.2f) , vSliderValue , 1 , 0 );
 		
-		gunHanddle.ZoomAdjust((int)vSliderValue);
+		gunHanddle.ZoomAdjust((int)(vSliderValue + 0.5f));
 		
 		}
 		if(GUI.Button(new Rect(w*0.01f,h*0.15f,w*0.07f,w*0.07f),"",PauseBtnStyle))
 		{
 			//Call Pause Game Dialog
 			GamePauseDialog = true;
-			// Remembered so that Resume can extend timeDuration by the pause length.
+			Time.timeScale = 0;
+			// Remembered so that Resume can extend timeDuration by any time that ran while paused.
 			pauseTime = (int)(Time.timeSinceLevelLoad);
 		}
 		
@@ -574,8 +575,8 @@ public class FPSInputController : MonoBehaviour
 			Time.timeScale = 1;
 			GamePauseDialog = false;
 			showHud = true;
-			// Pushes the end of the countdown back by the whole seconds spent in the pause dialog,
-			// because timeSinceLevelLoad kept running.
+			// Pushes the end of the countdown back by any whole seconds that timeSinceLevelLoad ran
+			// while paused.
 			AppLData.timeDuration += (int)(Time.timeSinceLevelLoad - pauseTime);
 		}
 		if(GUI.Button(new Rect(GrWidth*0.2f , GrHeight*0.5f , 0.62f*GrWidth , 0.1f*GrWidth),"",PDMenuBtnStyle))

@@ -90,7 +90,8 @@ public class LevelTests
     public void ZoomTogglesTheSliderAndFieldOfViewAndTheSliderPicksTheZoomLevel()
     {
         Player.Start();
-        Play(Zoom);
+        // Held for two frames, it zooms once.
+        Play("hold 1170 490", "wait 0.02", "release");
         Assert.Contains(GUI.Drawn, d => d.StartsWith("slider"));
         Assert.Equal(20, Camera.main.fieldOfView);
         Play("slider 1");
@@ -125,14 +126,15 @@ public class LevelTests
     }
 
     [Fact]
-    public void PauseShowsOneAdResumeExtendsTheTimeAndMenuAndRestartResetTheRound()
+    public void PauseStopsTheRoundBehindOneAdAndMenuAndRestartResetIt()
     {
         Player.Start();
-        Play(Fire, Pause, "wait 3");
+        Play(Pause, "wait 3", Fire);
         Assert.True(Drew("PauseDlgBg"));
-        Play("tap 640 230", Pause, "tap 640 230");
+        Assert.Equal(0, round.Killed);
+        Play("tap 640 230", Fire, Pause, "tap 640 230");
         Assert.Equal(1, Calls("displayInterstitial"));
-        Assert.Equal(123, round.timeDuration);
+        Assert.Equal((1, 120), (round.Killed, round.timeDuration));
         Play(Pause, "tap 640 375");
         Assert.Equal((0, 0), (Application.loadedLevel, round.Killed));
         Player.Start();
