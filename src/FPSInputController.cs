@@ -369,11 +369,8 @@ public class FPSInputController : MonoBehaviour
 		
 		
 		
-		bool blnSubmit = GUI.Button(new Rect(0.50f*GrWidth , 0.7f*GrHeight , 0.47f*GrWidth , 0.2f*GrWidth),"",SubmitBtnStyle);
-		if(blnSubmit)
+		if(GUI.Button(new Rect(0.50f*GrWidth , 0.7f*GrHeight , 0.47f*GrWidth , 0.2f*GrWidth),"",SubmitBtnStyle))
 		{
-			blnSubmit=false;
-			
 			// Returns false when the name is taken. The dialog then stays open with a new prompt,
 			// and the player can edit and resubmit.
 			if(LeaderBoards.CreatePlayer(strPlayerName) == false)
